@@ -133,7 +133,7 @@ public class charackter_movment : MonoBehaviour
             position.x = PlayerPrefs.GetFloat("xPos");
             position.y = PlayerPrefs.GetFloat("yPos");
             position.z = PlayerPrefs.GetFloat("zPos");
-            transform.position = position;
+            agent.Warp(position);
 
             Debug.Log("Load Position");
         }

@@ -13,11 +13,12 @@ namespace UnityEngine.AI
     {
         public float speed;
         public Vector3 velocity;
-        Vector3 destination;
+        Vector3 destination, at;
         bool walking;
 
         public void SetDestination(Vector3 target) => (destination, walking) = (target, true);
-        public void Move(Vector3 offset) => transform.position = transform.position + offset;
+        public void Move(Vector3 offset) => transform.position = at = at + offset;
+        public void Warp(Vector3 position) => transform.position = at = position;
 
         void Update()
         {

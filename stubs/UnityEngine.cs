@@ -18,6 +18,7 @@ public static class Engine
         {
             objects.Clear();
             SceneManager.loading();
+            objects.ForEach(g => g.SendMessage("Awake"));
             SceneManager.loading = null;
         }
         foreach (var gameObject in objects.ToArray())
@@ -57,7 +58,6 @@ public class GameObject : Object
     {
         var component = new T { gameObject = this };
         components.Add(component);
-        Send(component, "Awake", null);
         return component;
     }
 
@@ -67,11 +67,8 @@ public class GameObject : Object
     public void SendMessage(string message, params object[] args)
     {
         foreach (var component in components.ToArray())
-            Send(component, message, args);
+            component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, args);
     }
-
-    static void Send(Component target, string message, object[] args) =>
-        target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
 }
 
 public class Component : Object
