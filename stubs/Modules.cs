@@ -24,7 +24,7 @@ namespace UnityEngine.AI
         {
             if (!walking)
                 return;
-            var way = destination - transform.position;
+            var way = destination - at;
             walking = way.magnitude > speed * Time.deltaTime;
             velocity = walking ? way.normalized * speed : new Vector3();
             Move(walking ? velocity * Time.deltaTime : way);
