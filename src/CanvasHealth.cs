@@ -10,7 +10,7 @@ public class CanvasHealth : MonoBehaviour
     public void Update()
     {
         // maxHealth holds the live health; f0 rounds it, so 42.6 shows 43.
-        textHealth.text = (health.maxHealth).ToString("f0");
+        textHealth.text = health.maxHealth.ToString("f0");
         
     }
 }
