@@ -75,9 +75,8 @@ public class charackter_movment : MonoBehaviour
         if (other.gameObject.tag == "NPC")
         {
             var dialog = other.gameObject.GetComponent<NPCDialog>();
-            string content = dialog.content;
             var manager = FindObjectOfType<UIManager>();
-            manager.SetQuestText(content);
+            manager.SetQuestText(dialog.content);
             manager.ToggleTextWindow(true);
         }
     }
